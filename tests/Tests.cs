@@ -21,13 +21,13 @@ public class Tests {
         return output.ToString().Replace("\r", "");
     }
 
-    private static string Example(params string[] args) => Run(() => global::Example.Main(args));
+    private static string Play(params string[] args) => Run(() => Example.Main(args));
 
     [Theory]
     [InlineData("20 Segundos!!!", "goal=20")]
     [InlineData("1.50 minutos", "goal=90", "TiempoLimite=120")]
     public void VictoryPrintsTheTimeAndStopsTheDefeats(string tiempo, params string[] args) {
-        var output = Example(args);
+        var output = Play(args);
         Assert.Contains("PantallaDeVictoria: visible\nDerrota: hidden\nImagenScreemer: hidden\nScreemerViejo: hidden\n", output);
         Assert.EndsWith("Tiempo: " + tiempo + "\n", output);
         Assert.DoesNotContain("terminado", output);
@@ -35,14 +35,14 @@ public class Tests {
 
     [Fact]
     public void TheKeyQuitsAtAnyTime() {
-        var output = Example("key=escape@5");
+        var output = Play("key=escape@5");
         Assert.StartsWith("Juego terminado a los \n5 segundos. (Desde Script de Victoria)\n", output);
         Assert.Contains("PuntoDeVictoria: visible", output);
     }
 
     [Fact]
     public void ScreemerShowsAtTheLimitThenQuits() {
-        var output = Example("goal=38");
+        var output = Play("goal=38");
         Assert.Contains("Derrota a los:35 segundos. \n\nDerrota: Punto de victoria OFF \n\nDerrota: Screemer ON \n", output);
         Assert.Contains("Derrota: Screemer OFF a los \n41 segundos.\nDerrota: Juego terminado a los \n41 segundos.\n", output);
         Assert.Contains("PuntoDeVictoria: hidden\nPantallaDeVictoria: hidden\nDerrota: visible\nImagenScreemer: hidden\n", output);
@@ -51,7 +51,7 @@ public class Tests {
 
     [Fact]
     public void OldScreemerShowsItsChildThenQuits() {
-        var output = Example("TiempoLimite=200", "ContarHasta=10");
+        var output = Play("TiempoLimite=200", "ContarHasta=10");
         Assert.StartsWith("Imagen con sonido activada a los \n10 segundos.\nJuego terminado a los \n16 segundos.\n", output);
         Assert.Contains("ScreemerViejo: visible\nImagenConSonido: hidden\n", output);
     }

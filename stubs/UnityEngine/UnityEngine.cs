@@ -8,7 +8,7 @@ namespace UnityEngine {
     public class GameObject {
         private readonly List<Component> components = new List<Component>();
         public string name;
-        public bool activeSelf = true;
+        public bool activeSelf { get; private set; } = true;
         public readonly Transform transform;
 
         public GameObject(string name) {
