@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ActivaScreemer : MonoBehaviour {
     private int estado;
-    private float tiempoAUX;
+    private float tiempoDeCierre;
     private int i;
     private int sizeElementosPorActivar;
     private int sizeElementosPorDesactivar;
@@ -43,7 +43,7 @@ public class ActivaScreemer : MonoBehaviour {
         if (estado == 0 && Time.timeSinceLevelLoad >= TiempoLimite) {
             estado = 1;
             // Deadline for closing, e.g. limit 35 and duration 6 gives a quit at about 41 s.
-            tiempoAUX = Time.timeSinceLevelLoad + DuracionDelScreemer;
+            tiempoDeCierre = Time.timeSinceLevelLoad + DuracionDelScreemer;
 
             // The victory objects are disabled first, so the goal cannot be reached while the
             // Screemer shows.
@@ -70,8 +70,8 @@ public class ActivaScreemer : MonoBehaviour {
         }
 
         // Checked in the same frame as the first block, so the earliest quit is one frame after
-        // reaching tiempoAUX.
-        if (estado == 1 && Time.timeSinceLevelLoad >= tiempoAUX) {
+        // reaching tiempoDeCierre.
+        if (estado == 1 && Time.timeSinceLevelLoad >= tiempoDeCierre) {
             estado = 2;
             if (sizeElementosPorActivar > 0) {
                 for (i = 0; i < sizeElementosPorActivar; i++) {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Old_script_Screemer : MonoBehaviour {
     private int estado;
-    private float tiempoAUX;
+    private float tiempoDeCierre;
     private Transform hijo;
 
     [TextArea (4, 14, order = 0)]
@@ -30,13 +30,13 @@ public class Old_script_Screemer : MonoBehaviour {
         if (estado == 0 && Time.timeSinceLevelLoad >= ContarHasta) {
             estado = 1;
             // Close time, e.g. 100 + 6 gives about 106 s since level load.
-            tiempoAUX = Time.timeSinceLevelLoad + DuracionScreemer;
+            tiempoDeCierre = Time.timeSinceLevelLoad + DuracionScreemer;
             // Needs at least one child; GetChild(0) throws if there are none.
             hijo = this.transform.GetChild(0);
             hijo.gameObject.SetActive(true);
             Debug.Log("Imagen con sonido activada a los \n" + Time.timeSinceLevelLoad + " segundos.");
         }
-        if (estado == 1 && Time.timeSinceLevelLoad >= tiempoAUX) {
+        if (estado == 1 && Time.timeSinceLevelLoad >= tiempoDeCierre) {
             estado = 2;
             Debug.Log("Juego terminado a los \n" + Time.timeSinceLevelLoad + " segundos.");
             // hijo is set only in the first phase, which always runs before this one.
